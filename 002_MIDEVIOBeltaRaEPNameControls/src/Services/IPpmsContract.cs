@@ -1,0 +1,21 @@
+namespace MIDEVIO.BeltaRa.EPName.Controls.Services {
+    using MIDEVIO.BeltaRa.EPName.Controls.ApiPpms;
+    using System.ServiceModel;
+    
+    
+    /// <summary>
+    /// Only the three lookup calls a caller needs; each takes the city ID first so results are
+    /// scoped per city.
+    /// </summary>
+    internal interface IPpmsContract {
+        
+        MIDEVIO.BeltaRa.EPName.Controls.ApiPpms.CC_EPWebCategory[] GetCategoryList(int cityID);
+        
+        /// <summary>
+        /// Spelled GetPrdouctList; keep the spelling when calling or implementing it.
+        /// </summary>
+        MIDEVIO.BeltaRa.EPName.Controls.ApiPpms.ProductInfo[] GetPrdouctList(int cityID, int categoryID);
+        
+        MIDEVIO.BeltaRa.EPName.Controls.ApiPpms.CraftsType[] GetCraftList(int cityID, int categoryID, int productID);
+    }
+}
