@@ -64,9 +64,9 @@ namespace MIDEVIO.Core.API.Services
             where TRequest : ApiRequest
             where TResponse : ApiResponse
         {
-            // The synchronous WebClient call runs on a thread-pool task. The token is only handed
-            // to PostAsyncCore, and there it is never checked, so cancellation does not stop the
-            // upload.
+            // The synchronous WebClient call runs on a thread-pool task. PostAsyncCore checks the
+            // token before the upload, so a call cancelled by then returns the Error reply with
+            // ERROR_TASK_CANCELLED instead of uploading.
             return Task.Factory.StartNew<TResponse>(() =>
                 {
                     return PostAsyncCore<TRequest, TResponse>(request, token, apihost);
@@ -115,6 +115,7 @@ namespace MIDEVIO.Core.API.Services
                 TResponse response = default(TResponse);
                 try
                 {
+                    token.ThrowIfCancellationRequested();
                     string json = JsonConvert.SerializeObject(request);
                     byte[] span = Encoding.UTF8.GetBytes(json);
                     
@@ -125,7 +126,7 @@ namespace MIDEVIO.Core.API.Services
                     json = (AnalyzeResponseEncoding(client, span) ?? Encoding.UTF8).GetString(span);
                     response = JsonConvert.DeserializeObject<TResponse>(json, ApiService.SerializerSettings);
                 }
-                catch (TaskCanceledException ex)
+                catch (OperationCanceledException ex)
                 {
                     // Network, decoding and JSON failures are turned into an Error reply of the
                     // caller's type rather than thrown. This needs TResponse to have a
