@@ -86,7 +86,7 @@ namespace MIDEVIO.Tests
         }
 
         [Fact]
-        public void CancelledPostAsyncGivesTheCancelledReplyWithoutUploading()
+        public async Task CancelledPostAsyncGivesTheCancelledReplyWithoutUploading()
         {
             string url = string.Format("http://127.0.0.1:{0}/api/", FreePort());
             using (HttpListener listener = new HttpListener())
@@ -95,11 +95,11 @@ namespace MIDEVIO.Tests
                 listener.Start();
                 Task<HttpListenerContext> received = listener.GetContextAsync();
 
-                ApiResponse response = new WebService().PostAsync(new ApiRequest() { Method = "m" }, new CancellationToken(true), url).Result;
+                ApiResponse response = await new WebService().PostAsync(new ApiRequest() { Method = "m" }, new CancellationToken(true), url);
 
                 Assert.Equal(ApiResponse.ExecuteStatus.Error, response.Status);
                 Assert.Equal(ApiService.ERROR_TASK_CANCELLED, response.Code);
-                Assert.False(received.Wait(300));
+                Assert.NotSame(received, await Task.WhenAny(received, Task.Delay(300)));
             }
         }
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using GalaSoft.MvvmLight;
 
 namespace MIDEVIO.BeltaRa.EPName.Controls.Models
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Runtime.InteropServices;
+using GalaSoft.MvvmLight;
 using System.Text.RegularExpressions;
 
 namespace MIDEVIO.BeltaRa.EPName.Controls.Models
