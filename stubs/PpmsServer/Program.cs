@@ -72,11 +72,11 @@ namespace PpmsServer
         }
 
         /// <summary>
-        /// Loads PpmsData.json from the folder of this assembly and starts serving it at url.
+        /// Loads PpmsData.json from the program's folder and starts serving it at url.
         /// </summary>
         public static ServiceHost Open(string url)
         {
-            string file = Path.Combine(Path.GetDirectoryName(typeof(Program).Assembly.Location), "PpmsData.json");
+            string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PpmsData.json");
             PpmsTables tables = JsonConvert.DeserializeObject<PpmsTables>(File.ReadAllText(file, Encoding.UTF8));
             ServiceHost host = new ServiceHost(new PpmsStandIn(tables));
             host.AddServiceEndpoint(typeof(IPpmsContract), new BasicHttpBinding(), url);
