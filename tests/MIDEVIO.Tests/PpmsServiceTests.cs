@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.ServiceModel;
 using MIDEVIO.BeltaRa.EPName.Controls;
@@ -82,6 +81,7 @@ namespace MIDEVIO.Tests
             ParseResult result = service.Parse(1, code + "_某公司_内容_1");
 
             Assert.Equal("名片_铜版纸名片_350g铜版纸_90x50_50盒_双面_4模_2款_哑膜_袋装", code);
+            Assert.Equal("名片_哑膜", PpmsService.ComposeProductCode(new object[] { category, null }, new[] { items[0].Parent }));
             Assert.Equal(picks, new object[] { result.Category, result.Product, result.PaperItem, result.SizeItem, result.Quantity, result.FaceType, result.CellCount, result.PieceCount });
             Assert.Equal(new[] { "哑膜", "袋装" }, result.CraftValueList.Select(v => v.Name));
             Assert.True(result.Success);
