@@ -65,8 +65,8 @@ namespace MIDEVIO.Core.API.Services
             where TResponse : ApiResponse
         {
             // The synchronous WebClient call runs on a thread-pool task. PostAsyncCore checks the
-            // token before the upload, so a call cancelled by then returns the Error reply with
-            // ERROR_TASK_CANCELLED instead of uploading.
+            // token before the upload and aborts a running upload when it is cancelled, so a
+            // cancelled call returns the Error reply with ERROR_TASK_CANCELLED.
             return Task.Factory.StartNew<TResponse>(() =>
                 {
                     return PostAsyncCore<TRequest, TResponse>(request, token, apihost);
@@ -106,6 +106,7 @@ namespace MIDEVIO.Core.API.Services
             // A new WebClient is made for each call and disposed afterwards, so headers never
             // carry over between requests.
             using (WebClient client = new WebClient())
+            using (token.Register(client.CancelAsync))
             {
                 
                 client.Headers.Set("Cache-Control", "no-cache");
@@ -126,7 +127,7 @@ namespace MIDEVIO.Core.API.Services
                     json = (AnalyzeResponseEncoding(client, span) ?? Encoding.UTF8).GetString(span);
                     response = JsonConvert.DeserializeObject<TResponse>(json, ApiService.SerializerSettings);
                 }
-                catch (OperationCanceledException ex)
+                catch (Exception ex) when (ex is OperationCanceledException || token.IsCancellationRequested)
                 {
                     // Network, decoding and JSON failures are turned into an Error reply of the
                     // caller's type rather than thrown. This needs TResponse to have a
