@@ -29,13 +29,13 @@ namespace MIDEVIO.BeltaRa.EPName.Controls
         }
 
         /// <summary>
-        /// Marking the click handled before the base call keeps it from bubbling up to the parent
-        /// list, which would otherwise handle it as a plain click.
+        /// The base call selects the item; marking the click handled after it keeps it from
+        /// bubbling up to the parent list, which would otherwise handle it as a plain click.
         /// </summary>
         protected override void OnMouseLeftButtonDown(MouseButtonEventArgs e)
         {
-            e.Handled = true;
             base.OnMouseLeftButtonDown(e);
+            e.Handled = true;
         }
 
         protected override void OnSelected(RoutedEventArgs e)

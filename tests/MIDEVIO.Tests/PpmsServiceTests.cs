@@ -54,6 +54,8 @@ namespace MIDEVIO.Tests
             Assert.Same(groups[0], lamination.Parent);
             Assert.Same(lamination, lamination.CraftValueList[1].Parent);
             Assert.False(groups[1].CraftItemList[0].CanUnSelected);
+            // "841 x 1189" has a space around its separator, so it gives no standard size.
+            Assert.Equal(0.0, service.GetProducts(1, 20)[1].SizeList[1].StandardWidth);
 
             host.Close();
 

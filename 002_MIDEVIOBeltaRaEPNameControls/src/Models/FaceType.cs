@@ -59,7 +59,7 @@ namespace MIDEVIO.BeltaRa.EPName.Controls.Models
 
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			return Name == null ? 0 : Name.GetHashCode();
 		}
 
 		public override string ToString()

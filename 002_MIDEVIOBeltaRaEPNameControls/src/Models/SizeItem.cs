@@ -14,7 +14,7 @@ namespace MIDEVIO.BeltaRa.EPName.Controls.Models
 		/// <summary>
 		/// 标准尺寸。
 		/// </summary>
-		private static Regex regexStandardSize = new Regex(@"([0-9]*([.][0-9]*)?)[^0-9]([0-9]*([.][0-9]*)?)");
+		private static Regex regexStandardSize = new Regex(@"([0-9]+([.][0-9]*)?)[^0-9]([0-9]+([.][0-9]*)?)");
 		#endregion
 
 		#region Property:Name
@@ -67,8 +67,9 @@ namespace MIDEVIO.BeltaRa.EPName.Controls.Models
 					Match matchStandardSize = regexStandardSize.Match(StandardSize ?? string.Empty);
 					if (matchStandardSize.Success)
 					{
-						// Group 1 is the width and group 3 the height, split by any one non-digit.
-						// The match is unanchored, so "210x297mm" gives 210 and 297.
+						// Group 1 is the width and group 3 the height, each starting with a digit and
+						// split by any one non-digit. The match is unanchored, so "210x297mm" gives 210
+						// and 297, while "A4" or "210 x 297" does not match.
 						this.StandardWidth = double.Parse(matchStandardSize.Groups[1].Value);
 						this.StandardHeight = double.Parse(matchStandardSize.Groups[3].Value);
 					}
@@ -161,7 +162,7 @@ namespace MIDEVIO.BeltaRa.EPName.Controls.Models
 
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			return Name == null ? 0 : Name.GetHashCode();
 		}
 
 		public override string ToString()

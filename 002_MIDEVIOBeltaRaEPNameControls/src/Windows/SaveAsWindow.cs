@@ -132,9 +132,9 @@ namespace MIDEVIO.BeltaRa.EPName.Controls.Windows
                         path = Path.Combine(result.SaveAsControl.DefautPath, result.SaveAsControl.FileName);
                     }
                     // The extension is appended if it is missing, including on the default-path
-                    // branch, which has no dialog to add it. The check is case-sensitive, so
-                    // "a.CDR" becomes "a.CDR.cdr".
-                    if (!path.EndsWith("." + format))
+                    // branch, which has no dialog to add it. The check ignores case, so "a.CDR"
+                    // stays as it is.
+                    if (!path.EndsWith("." + format, StringComparison.OrdinalIgnoreCase))
                     {
                         path += "." + format;
                     }
