@@ -118,13 +118,13 @@ namespace MIDEVIO.Core.API.Services
                 {
                     token.ThrowIfCancellationRequested();
                     string json = JsonConvert.SerializeObject(request);
-                    byte[] span = Encoding.UTF8.GetBytes(json);
+                    byte[] data = Encoding.UTF8.GetBytes(json);
                     
                     // An explicit apihost overrides the default endpoint for this call only.
-                    span = client.UploadData(apihost ?? _apiHost, span);
+                    data = client.UploadData(apihost ?? _apiHost, data);
                     // The reply is decoded with the charset from the header or a meta tag, and
                     // falls back to UTF-8 when neither is found.
-                    json = (AnalyzeResponseEncoding(client, span) ?? Encoding.UTF8).GetString(span);
+                    json = (AnalyzeResponseEncoding(client, data) ?? Encoding.UTF8).GetString(data);
                     response = JsonConvert.DeserializeObject<TResponse>(json, ApiService.SerializerSettings);
                 }
                 catch (Exception ex) when (ex is OperationCanceledException || token.IsCancellationRequested)
@@ -185,15 +185,15 @@ namespace MIDEVIO.Core.API.Services
                 MatchCollection metamatchs = metaregex.Matches(downloadText);
                 // Attribute values may be in double quotes or in single quotes, so each style gets
                 // its own regex.
-                Regex sregex = new Regex(@"([^ =]+)=""([^""]+)""");
-                Regex dregex = new Regex(@"([^ =]+)='([^']+)'");
+                Regex doublequoteregex = new Regex(@"([^ =]+)=""([^""]+)""");
+                Regex singlequoteregex = new Regex(@"([^ =]+)='([^']+)'");
                 foreach (Match metamatch in metamatchs)
                 {
                     string content = metamatch.Groups[1].Value.Trim();
-                    MatchCollection smatchs = sregex.Matches(content);
+                    MatchCollection doublequotematchs = doublequoteregex.Matches(content);
                     string keyvalue = string.Empty;
                     string charset = string.Empty;
-                    foreach (Match match in smatchs)
+                    foreach (Match match in doublequotematchs)
                     {
                         if (match.Groups[1].Value.Equals("http-equiv", StringComparison.CurrentCultureIgnoreCase))
                         {
@@ -204,8 +204,8 @@ namespace MIDEVIO.Core.API.Services
                             charset = match.Groups[2].Value.Trim();
                         }
                     }
-                    MatchCollection dmatchs = dregex.Matches(content);
-                    foreach (Match match in dmatchs)
+                    MatchCollection singlequotematchs = singlequoteregex.Matches(content);
+                    foreach (Match match in singlequotematchs)
                     {
                         if (match.Groups[1].Value.Equals("http-equiv", StringComparison.CurrentCultureIgnoreCase))
                         {
