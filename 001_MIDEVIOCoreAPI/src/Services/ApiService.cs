@@ -238,7 +238,7 @@ namespace MIDEVIO.Core.API.Services
 
                         // Methods without ApiMethodAttribute are skipped even when their signature
                         // fits.
-                        foreach (ApiMethodAttribute methodanno in method.GetCustomAttributes(typeof(ApiMethodAttribute), false) as ApiMethodAttribute[])
+                        foreach (ApiMethodAttribute methodanno in method.GetCustomAttributes(typeof(ApiMethodAttribute), false))
                         {
                             // With no explicit key, the method name is used. Either way it is
                             // lower-cased to match Process.
