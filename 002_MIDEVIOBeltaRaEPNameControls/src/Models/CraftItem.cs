@@ -42,19 +42,15 @@ namespace MIDEVIO.BeltaRa.EPName.Controls.Models
 
 		#endregion
 
-		#region Property:CanUnselected
+		#region Property:CanUnSelected
 		/// <summary>
 		/// 是否可取消选择。
 		/// </summary>
-		private bool _canUnselected;
-		/// <summary>
-		/// The name given to Set is CanUnSelected, which matches the property, not the spelling of
-		/// the field.
-		/// </summary>
+		private bool _canUnSelected;
 		public bool CanUnSelected
 		{
-			get { return _canUnselected; }
-			set { this.Set("CanUnSelected", ref _canUnselected, value); }
+			get { return _canUnSelected; }
+			set { this.Set("CanUnSelected", ref _canUnSelected, value); }
 		}
 
 		#endregion

@@ -59,8 +59,8 @@ namespace MIDEVIO.BeltaRa.EPName.Controls.Models
 			{
 				// A string also matches the number followed by the unit. For example, Number 500
 				// with Unit "pcs" gives "500pcs", and a null Unit leaves just "500".
-				string _number = string.Format("{0:G}{1}", this.Number, this.Unit);
-				return string.Equals(this.Name, obj as string) || string.Equals(_number, obj as string);
+				string numberText = string.Format("{0:G}{1}", this.Number, this.Unit);
+				return string.Equals(this.Name, obj as string) || string.Equals(numberText, obj as string);
 			}
 			else
 			{
