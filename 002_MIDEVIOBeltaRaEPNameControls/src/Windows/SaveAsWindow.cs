@@ -84,9 +84,9 @@ namespace MIDEVIO.BeltaRa.EPName.Controls.Windows
                 {
                     // Every entry ends with ", ", so the trailing separator is trimmed before the
                     // list is shown. For example, "类型, 纸张, " becomes "类型, 纸张".
-                    string existString = sb.ToString().TrimEnd(' ', ',');
+                    string missingNames = sb.ToString().TrimEnd(' ', ',');
                     sb.Clear();
-                    sb.AppendFormat("请选择或设置下列属性:\r\n{0}",existString);
+                    sb.AppendFormat("请选择或设置下列属性:\r\n{0}",missingNames);
                     MessageBox.Show(sb.ToString(), "警告", MessageBoxButton.OK, MessageBoxImage.Warning);
                 }
                 else
